@@ -200,14 +200,13 @@ namespace TCP_Messages.ServerToClientMessages
 
 
         /// <summary>
-        /// A null string yields an empty array rather than a padded one, and an empty array for a
-        /// ByValArray field makes StructureToPtr fail, so SerializeExact then returns null.
+        /// A null string yields the zero-filled array of size, so the missing text goes out empty.
         /// </summary>
         private byte[] getByteList(string dataToByte, int size)
         {
 
             if (dataToByte == null)
-                return new byte[0];
+                return new byte[size];
 
             byte[] newList = new byte[size];
             byte[] infoBytes = Encoding.Default.GetBytes(dataToByte);
