@@ -16,35 +16,27 @@ namespace TCP_Messages.Tests
             return new MessageType_SC().GetMessageType(block);
         }
 
+        private static OnlineMoviments_SC OnlineMovement(string name)
+        {
+            return new OnlineMoviments_SC("2026-12-14 19:00:00", "9", name, "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7);
+        }
+
         [Fact]
         public void OnlineMovementRoundTrips()
         {
-            byte[] block = new OnlineMoviments_SC("2026-12-14 19:00:00", "9", "Ann", "Employee", "Gate 2",
-                "Turnstile", "Entry", "Finger 98%", 4, 7).GetByteListFromObject();
+            byte[] block = OnlineMovement("Ann").GetByteListFromObject();
             OnlineMoviments_SC back = new OnlineMoviments_SC().GetObjectFromBytes(block);
 
             Assert.Equal(244, block.Length);
             Assert.Equal(MessagesTypes_SC.MovimentsOnline, TypeOf(block));
             Assert.Equal(MessagesTypes_SC.MovimentsOnline, back.MessageType);
-            Assert.Equal(new[] { "2026-12-14 19:00:00", "9", "Ann", "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%" },
-                new[] { back.Data, back.Number, back.Name, back.MovementType, back.NameTerminal, back.NameDoor, back.Exit_entry, back.Information });
-            Assert.Equal(4, back.IdMovimentType);
-            Assert.Equal(7, back.IdDoor);
-        }
+            Assert.Equal(new object[] { "2026-12-14 19:00:00", "9", "Ann", "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7 },
+                new object[] { back.Data, back.Number, back.Name, back.MovementType, back.NameTerminal, back.NameDoor, back.Exit_entry, back.Information, back.IdMovimentType, back.IdDoor });
 
-        [Fact]
-        public void OnlineMovementWithMissingTextGoesOutEmpty()
-        {
-            byte[] block = new OnlineMoviments_SC("2026-12-14 19:00:00", "9", null, "Visitor", "Gate 2",
-                "Turnstile", "Entry", "Card", 4, 7).GetByteListFromObject();
-            OnlineMoviments_SC back = new OnlineMoviments_SC().GetObjectFromBytes(block);
-
-            Assert.Equal(244, block.Length);
-            Assert.Equal("", back.Name);
-            Assert.Equal(new[] { "2026-12-14 19:00:00", "9", "Visitor", "Gate 2", "Turnstile", "Entry", "Card" },
-                new[] { back.Data, back.Number, back.MovementType, back.NameTerminal, back.NameDoor, back.Exit_entry, back.Information });
-            Assert.Equal(4, back.IdMovimentType);
-            Assert.Equal(7, back.IdDoor);
+            // A missing text goes out empty and leaves the other fields intact.
+            OnlineMoviments_SC noName = new OnlineMoviments_SC().GetObjectFromBytes(OnlineMovement(null).GetByteListFromObject());
+            Assert.Equal(new object[] { "2026-12-14 19:00:00", "9", "", "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7 },
+                new object[] { noName.Data, noName.Number, noName.Name, noName.MovementType, noName.NameTerminal, noName.NameDoor, noName.Exit_entry, noName.Information, noName.IdMovimentType, noName.IdDoor });
         }
 
         [Fact]
