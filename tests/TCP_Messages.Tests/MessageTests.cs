@@ -62,13 +62,15 @@ namespace TCP_Messages.Tests
             Assert.Equal(date.Substring(0, Sizes_SC.DATA_MOVIMENTS_SIZE), new OfflineMoviments_SC().GetObjectFromBytes(block).Date);
         }
 
+        // Reaches the protected GenerateFingerTable, so the test uses the columns the class reads.
+        private class FingerTable : UsersOnTerminal_SC
+        {
+            public DataTable Make() { return GenerateFingerTable(); }
+        }
+
         private static DataTable Fingers()
         {
-            DataTable fingers = new DataTable();
-            fingers.Columns.Add("fingerId", typeof(int));
-            fingers.Columns.Add("tmpData", typeof(string));
-            fingers.Columns.Add("tmpLength", typeof(int));
-            fingers.Columns.Add("tmpDataBytes", typeof(byte[]));
+            DataTable fingers = new FingerTable().Make();
             fingers.Rows.Add(3, "TPL-THREE", 9, new byte[] { 1, 2, 3 });
             fingers.Rows.Add(6, "TPL-SIX", 7, new byte[] { 4, 5 });
             return fingers;
