@@ -50,10 +50,16 @@ namespace TCP_Messages.ClientToServerMessages
             // The block must be at least Marshal.SizeOf of the users struct; shorter input throws.
             int rawSize = Marshal.SizeOf(unmanagedType);
             IntPtr buffer = Marshal.AllocHGlobal(rawSize);
-            Marshal.Copy(rawdatas, 0, buffer, rawSize);
-            UnmanagedSendUsersMessage_CS retobj = (UnmanagedSendUsersMessage_CS)Marshal.PtrToStructure(buffer, unmanagedType);
-            Marshal.FreeHGlobal(buffer);
-            return retobj;
+            try
+            {
+                Marshal.Copy(rawdatas, 0, buffer, rawSize);
+                UnmanagedSendUsersMessage_CS retobj = (UnmanagedSendUsersMessage_CS)Marshal.PtrToStructure(buffer, unmanagedType);
+                return retobj;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
 
         }
 
@@ -64,20 +70,24 @@ namespace TCP_Messages.ClientToServerMessages
         private byte[] SerializeExact(UnmanagedSendUsersMessage_CS unmanagedObj)
         {
 
+            IntPtr allocCmdInfo = IntPtr.Zero;
             try
             {
                 int sizeCmdInfo = Marshal.SizeOf(unmanagedObj);
-                IntPtr allocCmdInfo = Marshal.AllocHGlobal(sizeCmdInfo);
+                allocCmdInfo = Marshal.AllocHGlobal(sizeCmdInfo);
 
                 Marshal.StructureToPtr(unmanagedObj, allocCmdInfo, false);
                 byte[] buff = new byte[sizeCmdInfo];
                 Marshal.Copy(allocCmdInfo, buff, 0, sizeCmdInfo);
-                Marshal.FreeHGlobal(allocCmdInfo);
                 return buff;
             }
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(allocCmdInfo);
             }
 
         }

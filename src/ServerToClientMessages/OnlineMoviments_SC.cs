@@ -144,30 +144,40 @@ namespace TCP_Messages.ServerToClientMessages
 
             int rawSize = Marshal.SizeOf(unmanagedType);
             IntPtr buffer = Marshal.AllocHGlobal(rawSize);
-            Marshal.Copy(rawdatas, 0, buffer, rawSize);
-            UnmanagedOlineMoviments_SC retobj = (UnmanagedOlineMoviments_SC)Marshal.PtrToStructure(buffer, unmanagedType);
-            Marshal.FreeHGlobal(buffer);
-            return retobj;
+            try
+            {
+                Marshal.Copy(rawdatas, 0, buffer, rawSize);
+                UnmanagedOlineMoviments_SC retobj = (UnmanagedOlineMoviments_SC)Marshal.PtrToStructure(buffer, unmanagedType);
+                return retobj;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
 
         }
 
         private byte[] SerializeExact(UnmanagedOlineMoviments_SC unmanagedObj)
         {
 
+            IntPtr allocCmdInfo = IntPtr.Zero;
             try
             {
                 int sizeCmdInfo = Marshal.SizeOf(unmanagedObj);
-                IntPtr allocCmdInfo = Marshal.AllocHGlobal(sizeCmdInfo);
+                allocCmdInfo = Marshal.AllocHGlobal(sizeCmdInfo);
 
                 Marshal.StructureToPtr(unmanagedObj, allocCmdInfo, false);
                 byte[] buff = new byte[sizeCmdInfo];
                 Marshal.Copy(allocCmdInfo, buff, 0, sizeCmdInfo);
-                Marshal.FreeHGlobal(allocCmdInfo);
                 return buff;
             }
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(allocCmdInfo);
             }
 
         }

@@ -67,10 +67,16 @@ namespace TCP_Messages.ServerToClientMessages
 
 			int rawSize = Marshal.SizeOf(unmanagedType);
 			IntPtr buffer = Marshal.AllocHGlobal(rawSize);
-			Marshal.Copy(rawdatas, 0, buffer, rawSize);
-			UnmanagedUserTimezoneStatus_SC retobj = (UnmanagedUserTimezoneStatus_SC)Marshal.PtrToStructure(buffer, unmanagedType);
-			Marshal.FreeHGlobal(buffer);
-			return retobj;
+			try
+			{
+				Marshal.Copy(rawdatas, 0, buffer, rawSize);
+				UnmanagedUserTimezoneStatus_SC retobj = (UnmanagedUserTimezoneStatus_SC)Marshal.PtrToStructure(buffer, unmanagedType);
+				return retobj;
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(buffer);
+			}
 
 		}
 

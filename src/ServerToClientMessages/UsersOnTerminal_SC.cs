@@ -132,10 +132,16 @@ namespace TCP_Messages.ServerToClientMessages
 
 			int rawSize = Marshal.SizeOf(unmanagedType);
 			IntPtr buffer = Marshal.AllocHGlobal(rawSize);
-			Marshal.Copy(rawdatas, 0, buffer, rawSize);
-			UnmanagedUsersOnTerminal_SC retobj = (UnmanagedUsersOnTerminal_SC)Marshal.PtrToStructure(buffer, unmanagedType);
-			Marshal.FreeHGlobal(buffer);
-			return retobj;
+			try
+			{
+				Marshal.Copy(rawdatas, 0, buffer, rawSize);
+				UnmanagedUsersOnTerminal_SC retobj = (UnmanagedUsersOnTerminal_SC)Marshal.PtrToStructure(buffer, unmanagedType);
+				return retobj;
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(buffer);
+			}
 
 		}
 
