@@ -21,6 +21,11 @@ namespace TCP_Messages.Tests
             return new OnlineMoviments_SC("2026-12-14 19:00:00", "9", name, "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7);
         }
 
+        private static object[] Fields(OnlineMoviments_SC m)
+        {
+            return new object[] { m.Data, m.Number, m.Name, m.MovementType, m.NameTerminal, m.NameDoor, m.Exit_entry, m.Information, m.IdMovimentType, m.IdDoor };
+        }
+
         [Fact]
         public void OnlineMovementRoundTrips()
         {
@@ -31,12 +36,12 @@ namespace TCP_Messages.Tests
             Assert.Equal(MessagesTypes_SC.MovimentsOnline, TypeOf(block));
             Assert.Equal(MessagesTypes_SC.MovimentsOnline, back.MessageType);
             Assert.Equal(new object[] { "2026-12-14 19:00:00", "9", "Ann", "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7 },
-                new object[] { back.Data, back.Number, back.Name, back.MovementType, back.NameTerminal, back.NameDoor, back.Exit_entry, back.Information, back.IdMovimentType, back.IdDoor });
+                Fields(back));
 
             // A missing text goes out empty and leaves the other fields intact.
             OnlineMoviments_SC noName = new OnlineMoviments_SC().GetObjectFromBytes(OnlineMovement(null).GetByteListFromObject());
             Assert.Equal(new object[] { "2026-12-14 19:00:00", "9", "", "Employee", "Gate 2", "Turnstile", "Entry", "Finger 98%", 4, 7 },
-                new object[] { noName.Data, noName.Number, noName.Name, noName.MovementType, noName.NameTerminal, noName.NameDoor, noName.Exit_entry, noName.Information, noName.IdMovimentType, noName.IdDoor });
+                Fields(noName));
         }
 
         [Fact]
