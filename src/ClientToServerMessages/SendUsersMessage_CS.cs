@@ -119,8 +119,7 @@ namespace TCP_Messages.ClientToServerMessages
         public SendUsersMessage_CS GetObjectFromBytes(byte[] message){
 
             SendUsersMessage_CS objMessage = new SendUsersMessage_CS();
-            UnmanagedSendUsersMessage_CS unmanagedMessage = new UnmanagedSendUsersMessage_CS();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedSendUsersMessage_CS unmanagedMessage = RawDeserialize(message, typeof(UnmanagedSendUsersMessage_CS));
 
             objMessage._messageType = (MessagesTypes_CS)unmanagedMessage.messageType;
             // Always yields a list of USERS_SEND entries, so unused slots arrive as all-zero

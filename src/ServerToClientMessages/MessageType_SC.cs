@@ -20,14 +20,9 @@ namespace TCP_Messages.ServerToClientMessages
         /// checking it is a defined member.
         /// </summary>
         public MessagesTypes_SC GetMessageType(byte[] message){
-            MessagesTypes_SC returnMessage = 0;
+            UnmanagedMessagesTypes_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedMessagesTypes_SC));
 
-            UnmanagedMessagesTypes_SC unmanagedMessage = new UnmanagedMessagesTypes_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
-            
-            returnMessage = unmanagedMessage.messageType;
-
-            return returnMessage;
+            return unmanagedMessage.messageType;
             
         }
 

@@ -173,8 +173,7 @@ namespace TCP_Messages.ServerToClientMessages
         /// </summary>
         public OfflineMoviments_SC GetObjectFromBytes(byte[] message){
             OfflineMoviments_SC objMessage = new OfflineMoviments_SC();
-            UnmanagedOfflineMoviments_SC unmanagedMessage = new UnmanagedOfflineMoviments_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedOfflineMoviments_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedOfflineMoviments_SC));
 
             objMessage._messageType = (MessagesTypes_SC)unmanagedMessage.messageType;
 

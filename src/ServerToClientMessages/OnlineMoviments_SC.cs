@@ -241,8 +241,7 @@ namespace TCP_Messages.ServerToClientMessages
         public OnlineMoviments_SC GetObjectFromBytes(byte[] message)
         {
             OnlineMoviments_SC objMessage = new OnlineMoviments_SC();
-            UnmanagedOlineMoviments_SC unmanagedMessage = new UnmanagedOlineMoviments_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedOlineMoviments_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedOlineMoviments_SC));
 
             objMessage._messageType = (MessagesTypes_SC)unmanagedMessage.messageType;
 

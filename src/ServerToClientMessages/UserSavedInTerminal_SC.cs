@@ -140,8 +140,7 @@ namespace TCP_Messages.ServerToClientMessages
 		/// </summary>
 		public UserSavedInTerminal_SC GetObjectFromBytes(byte[] message){
             UserSavedInTerminal_SC objMessage = new UserSavedInTerminal_SC();
-            UnmanagedUserSavedInTerminal_SC unmanagedMessage = new UnmanagedUserSavedInTerminal_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedUserSavedInTerminal_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedUserSavedInTerminal_SC));
 
             objMessage._messageType = (MessagesTypes_SC)unmanagedMessage.messageType;
 

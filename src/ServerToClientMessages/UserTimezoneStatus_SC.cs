@@ -127,8 +127,7 @@ namespace TCP_Messages.ServerToClientMessages
 		/// </summary>
 		public UserTimezoneStatus_SC GetObjectFromBytes(byte[] message){
             UserTimezoneStatus_SC objMessage = new UserTimezoneStatus_SC();
-            UnmanagedUserTimezoneStatus_SC unmanagedMessage = new UnmanagedUserTimezoneStatus_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedUserTimezoneStatus_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedUserTimezoneStatus_SC));
 
             objMessage._messageType = (MessagesTypes_SC)unmanagedMessage.messageType;
 

@@ -296,8 +296,7 @@ namespace TCP_Messages.ServerToClientMessages
 		/// </summary>
 		public UsersOnTerminal_SC GetObjectFromBytes(byte[] message){
             UsersOnTerminal_SC objMessage = new UsersOnTerminal_SC();
-            UnmanagedUsersOnTerminal_SC unmanagedMessage = new UnmanagedUsersOnTerminal_SC();
-            unmanagedMessage = RawDeserialize(message, unmanagedMessage.GetType());
+            UnmanagedUsersOnTerminal_SC unmanagedMessage = RawDeserialize(message, typeof(UnmanagedUsersOnTerminal_SC));
 
             objMessage._messageType = (MessagesTypes_SC)unmanagedMessage.messageType;
             
